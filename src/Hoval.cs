@@ -1,0 +1,215 @@
+using System;
+using System.Linq;
+
+namespace Caissons
+{
+    /// <summary>
+    /// Drives the rotary-exchanger engine through JSON commands. The static HovalDLL field runs the
+    /// engine startup once, when the class is first used.
+    /// </summary>
+    public class Hoval
+    {
+        public static HovalDLL hovalDLL = new HovalDLL();
+        public static bool bStarted = false;
+
+        /// <summary>
+        /// Fills a winter result and, through RecupEte, a summer result. Returns null on any
+        /// exception; RecupEte is then a new empty object, not null.
+        /// </summary>
+        public RekPlus.Recuperator Calcul(string nom, double tempIn, double tempOut, double relHumidityIn, double relHumidityOut,
+            double tempInEte, double tempOutEte,
+            double relHumidityInEte, double relHumidityOutEte,
+            double airDebitIn, double airDebitOut, ref RekPlus.Recuperator RecupEte)
+        {
+            RekPlus.Recuperator r = new RekPlus.Recuperator();
+            RecupEte = new RekPlus.Recuperator();
+
+            // Suffix w is the winter value and s the summer one; 1 is the extract side and 2 the
+            // supply side.
+            string _F11s/* */ = relHumidityOutEte.ToString();
+            string _F11w/* */ = relHumidityOut.ToString();
+            string _F21s/* */ = relHumidityInEte.ToString();
+            string _F21w/* */ = relHumidityIn.ToString();
+            string _T11s/* */ = tempOutEte.ToString();
+            string _T11w/* */ = tempOut.ToString();
+            string _T21s/* */ = tempInEte.ToString();
+            string _T21w/* */ = tempIn.ToString();
+
+            string _FDist = "1.6"; //interdistance lamelles
+            //dimension pour calcul de vitesse frontale
+            string _NSize /* */ = "";
+            string _Casw /* */ = "";
+            string _Cash /* */ = "";
+            // Any other name leaves NSize, CasW and CasH empty, which produces JSON like "CasH":
+            // ,.
+            switch (nom)
+            {
+                case "R62":
+                case "R80":
+                    _NSize = "1150";
+                    _Casw = "1230";
+                    _Cash = "1230";
+                    break;
+                case "R113":
+                    _NSize = "1480";
+                    _Casw = "1560";
+                    _Cash = "1560";
+                    break;
+                case "R164":
+                    _NSize = "1810";
+                    _Casw = "1890";
+                    _Cash = "1890";
+                    break;
+                case "R226":
+                    _NSize = "2140";
+                    _Casw = "2220";
+                    _Cash = "2220";
+                    break;
+
+            }
+
+            try
+            {
+                //parametres generaux
+                String str = "{ \"CMD\":\"CALCRTX\",\"BatchMode\":0,\"RebateKey\":\"<REBATE_KEY>\",\"Actives\": true,\"Activew\": true,\"BPres\": 1013.25,\"BSea\": 0.0,\"CasExec\":1" +
+                                    ",\"CasH\": " + _Cash + ",\"CasW\": " + _Casw + ",\"CtrlAss\": 1,\"CtrlPan\": 1,\"DParts\": 0,\"DriveTp\": 1" +
+                                    ",\"EtaDs\": null,\"EtaDw\": null,\"EtaWs\": null,\"EtaWw\": null" +
+                                    ",\"F11s\": " + _F11s + ",\"F11w\": " + _F11w + ",\"F21s\": " + _F21s + ",\"F21w\": " + _F21w + ",\"Family\": \"RT\",\"FDist\": " + _FDist + ",\"HClass\": 0,\"InsPort\": 0,\"Install\":1111" +
+                                    ",\"M1s\": null,\"M1w\": null,\"M2s\": null,\"M2w\": null" +
+                                    ",\"NSize\": " + _NSize + ",\"Pmax1\": null,\"Pmax2\": null,\"Product\": \"A\",\"PurgeSec\": 1" +
+                                    ",\"S1s\": null,\"S1w\": null,\"S2s\": null,\"S2w\": null,\"SCode\": \"\",\"ShaftX\": null,\"ShaftY\": null,\"SizeStep\":50,\"SpeedCtrl\": 1" +
+                                    ",\"T11s\": " + _T11s + ",\"T11w\": " + _T11w + ",\"T21s\": " + _T21s + ",\"T21w\": " + _T21w;
+                  str +=                  ",\"V1s\": " + airDebitOut.ToString() + ",\"V1w\": " + airDebitOut.ToString() + ",\"V2s\": " + airDebitIn.ToString() + ",\"V2w\": " + airDebitIn.ToString();
+                
+                str += ",\"PDifs\": 250.0,\"PDifw\": 250.0,\"W11s\": null,\"W11w\": null,\"W21s\": null,\"W21w\": null,\"SealSys\": 3,\"CtrlExec\": 1,}";
+                // ExecuteCommand takes the request by ref, and its reply is parsed as flat
+                // "key":value text.
+                String pout = HovalDLL.hovEngine.ExecuteCommand(ref str);
+
+                //je lis les donnees de sortie_hiver                
+                double T22w = extract(pout, "T22w");
+                r.temperature_supplyOut = T22w;
+                double T22s = extract(pout, "T22s");
+                RecupEte.temperature_supplyOut = T22s;
+
+                double T12w = extract(pout, "T12w");
+                double T12s = extract(pout, "T12s");
+                r.temperature_exhaustOut = T12w;
+                RecupEte.temperature_exhaustOut = T12s;
+
+                double PTot2w = extract(pout, "PTot2w");
+                double PTot2s = extract(pout, "PTot2s");
+                r.heatRecoveryWet_supply = PTot2w;
+                RecupEte.heatRecoveryWet_supply = PTot2s;
+
+                double PTot1w = extract(pout, "PTot1w");
+                double PTot1s = extract(pout, "PTot1s");
+                r.heatRecoveryWet_exhaust = PTot1w;
+                RecupEte.heatRecoveryWet_exhaust = PTot1s;
+
+                double X21w = extract(pout, "X21w");
+                double X21s = extract(pout, "X21s");
+                r.absHumidity_supplyIn = X21w;
+                RecupEte.absHumidity_supplyIn = X21s;
+
+                double X11w = extract(pout, "X11w");
+                double X11s = extract(pout, "X11s");
+                r.absHumidity_exhaustIn = X11w;
+                RecupEte.absHumidity_exhaustIn = X11s;
+
+                double F22w = extract(pout, "F22w");
+                double F22s = extract(pout, "F22s");
+                r.relHumidity_supplyOut = F22w;
+                RecupEte.relHumidity_supplyOut = F22s;
+
+                double F12w = extract(pout, "F12w");
+                double F12s = extract(pout, "F12s");
+                r.relHumidity_exhaustOut = F12w;
+                RecupEte.relHumidity_exhaustOut = F12s;
+
+                r.faceAirVelocity_exhaustIn = 0;
+                r.faceAirVelocity_exhaustIn = 0;
+
+                double DP1w = extract(pout, "DP1w");
+                double DP1s = extract(pout, "DP1s");
+                r.pressureDrop_supplyOut = DP1w;
+                RecupEte.pressureDrop_supplyOut = DP1s;
+
+                double DP2w = extract(pout, "DP1w");
+                double DP2s = extract(pout, "DP1s");
+                r.pressureDrop_exhaustOut = DP2w;
+                RecupEte.pressureDrop_exhaustOut = DP2s;
+
+                double EtaD2w = extract(pout, "EtaD2");
+                double EtaD2s = extract(pout, "EtaD2");
+                r.exchangeEfficiencyDry_exhaust = EtaD2w;
+                RecupEte.exchangeEfficiencyDry_exhaust = EtaD2s;
+
+                double EtaW2w = extract(pout, "EtaD2");
+                double EtaW2s = extract(pout, "EtaD2");
+                r.exchangeEfficiencyWet_exhaust = EtaW2w;
+                RecupEte.exchangeEfficiencyWet_exhaust = EtaW2s;
+
+                double EtaD1w = extract(pout, "EtaD2");
+                double EtaD1s = extract(pout, "EtaD2");
+                r.exchangeEfficiencyDry_supply = EtaD1w;
+                RecupEte.exchangeEfficiencyDry_supply = EtaD1s;
+
+                double EtaW1w = extract(pout, "EtaD2");
+                double EtaW1s = extract(pout, "EtaD2");
+                r.exchangeEfficiencyWet_supply = EtaW1w;
+                RecupEte.exchangeEfficiencyWet_supply = EtaW1s;
+
+                double Vel2w = extract(pout, "Vel2w");
+                double Vel2s = extract(pout, "Vel2s");
+                r.faceAirVelocity_supplyIn = Vel2w;
+                RecupEte.faceAirVelocity_supplyIn = Vel2s;
+
+                double Vel1w = extract(pout, "Vel1w");
+                double Vel1s = extract(pout, "Vel1s");
+                r.faceAirVelocity_exhaustIn = Vel1w;
+                RecupEte.faceAirVelocity_exhaustIn = Vel1s;
+
+                r.status = 1;
+                RecupEte.status = 1;
+
+                return r;
+            }
+            catch (Exception)
+            {
+
+
+            }
+            return null;
+
+        }
+        /// <summary>
+        /// Reads the text between the first ':' after the key and the next ','. Returns 0 if the
+        /// key is missing or no comma follows, so the last value before a closing brace reads as 0.
+        /// </summary>
+        private double extract(string s, string key)
+        {
+            if (!s.Contains(key)) return 0;
+            int p1 = s.IndexOf(key);
+            if (p1 < 0) return 0;
+            int p2 = s.IndexOf(":", p1 + 1);
+            if (p2 < 0) return 0;
+            int p3 = s.IndexOf(",", p2 + 1);
+            if (p3 < 0) return 0;
+
+            string sss = s.Substring(p2 + 1, p3 - p2 - 1).Replace("\"", "");
+            try
+            {
+                return Convert.ToDouble(sss);
+            }
+            catch (Exception)
+            {
+                // Retried with a decimal comma for cultures whose separator is ','. A second
+                // failure throws to the caller.
+                return Convert.ToDouble(sss.Replace(".", ","));
+            }
+
+        }
+    }
+
+}
