@@ -3,7 +3,7 @@ using System.IO;
 using System.Collections.Generic;
 using System.Reflection;
 using LuaScript;
-using LuaInterface;
+using NLua;
 using Tools;
 
 namespace Caissons

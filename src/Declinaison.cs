@@ -104,7 +104,7 @@ namespace Caissons
         /// Builds a variant from a Lua table of characteristics; with a null table only the
         /// identity fields are set and both property lists stay empty.
         /// </summary>
-        public Declinaison(CaissonResultat caissonResultat, string nom, string code, string label, string photo, LuaInterface.LuaTable Carac)
+        public Declinaison(CaissonResultat caissonResultat, string nom, string code, string label, string photo, NLua.LuaTable Carac)
         {
             this.code = code;
             this.nom = nom;

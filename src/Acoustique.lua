@@ -1,0 +1,1 @@
+-- Acoustique.lua : spectres par bande d'octave (63 Hz à 8 kHz) des ventilateurs des caissons.

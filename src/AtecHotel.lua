@@ -1,0 +1,1 @@
+-- AtecHotel.lua : hôtels sous avis technique (getEntreesAirAtecHotel, calculATECHotel, chiffrageATECHotel).

@@ -1,0 +1,1 @@
+-- BTH.lua : batteries thermodynamiques et unités extérieures (selectBatterieThermo).

@@ -1,0 +1,1 @@
+-- BaseACV.Lua : températures de base par département et débits réglementaires des logements (getTemperature, getInfo).

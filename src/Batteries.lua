@@ -1,0 +1,1 @@
+-- Batteries.lua : batteries antigivre mono et tri (getBatterie).

@@ -1,0 +1,1 @@
+-- SFEquations.lua : équations des courbes de pression et des puissances absorbées (getPuissanceVentilateurParCode).

@@ -1,0 +1,1 @@
+-- VentilCalculs.lua : sélection et recherche des caissons (listeVentilateurs, getCaracVentilateur, getCaracVentilateurParCode).

@@ -1,0 +1,1 @@
+-- VentilPlus.lua : moteurs et leurs entrées Corel (getCorelMoteur, corel).

@@ -1,0 +1,1 @@
+-- Ventilateurs.lua : catalogue des caissons simple flux.

@@ -1,0 +1,1 @@
+-- Ventilateurs2.lua : catalogue des caissons double flux.

@@ -1,0 +1,1 @@
+-- accessoires.lua : accessoires, options et PRS des caissons (getAccessoires, getAccessoiresCaisson, getOptions, getPRS).

@@ -1,0 +1,1 @@
+-- acoustCalcul.lua : puissances acoustiques aux points de fonctionnement (acoustique).

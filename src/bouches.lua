@@ -1,0 +1,1 @@
+-- bouches.lua : bouches d'extraction, entrées d'air et bouches d'insufflation (getBouche, getBoucheInsufflation, caracteriseBouche).

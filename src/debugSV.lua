@@ -1,0 +1,1 @@
+-- debugSV.lua : aide de mise au point ; aucune fonction n'est appelée.

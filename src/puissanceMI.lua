@@ -1,0 +1,1 @@
+-- puissanceMI.lua : courbes des groupes de maison individuelle (getPressionMi).

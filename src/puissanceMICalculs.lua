@@ -1,0 +1,1 @@
+-- puissanceMICalculs.lua : pompes à chaleur sur air extrait (pdcAquacosy, performanceAquacosy, infoAquacosy).

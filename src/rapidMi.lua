@@ -1,0 +1,1 @@
+-- rapidMi.lua : chiffrage rapide d'une maison individuelle en simple flux (rapidMI).

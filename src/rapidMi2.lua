@@ -1,0 +1,1 @@
+-- rapidMi2.lua : chiffrage rapide d'une maison individuelle en double flux (rapidMI2).

@@ -1,0 +1,1 @@
+-- rejet.lua : rejets et arrivées d'air, coefficients de perte de charge (infoRejet, infoArrivee).

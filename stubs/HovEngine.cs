@@ -1,0 +1,105 @@
+// Stand-in for the rotary heat-exchanger engine (isc.Eng35.Hov), which can't be had here: it reads
+// the flat JSON command and, for CALCRTX, computes a sensible rotary wheel in winter and summer.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Text;
+using System.Text.RegularExpressions;
+
+namespace isc.Eng35.Hov
+{
+    public class HovEngine
+    {
+        /// <summary>
+        /// Answers the command as flat text, each value followed by a comma.
+        /// </summary>
+        public string ExecuteCommand(ref string command)
+        {
+            Dictionary<string, string> cmd = new Dictionary<string, string>();
+            foreach (Match m in Regex.Matches(command, "\"(\\w+)\"\\s*:\\s*(\"[^\"]*\"|[^,}]*)"))
+                cmd[m.Groups[1].Value] = m.Groups[2].Value.Trim().Trim('"');
+            string verbe;
+            cmd.TryGetValue("CMD", out verbe);
+            if (verbe != "CALCRTX")
+                return "{ \"Status\": " + (verbe == "STARTUP" ? "0" : "1") + ",}";
+            double taille = nombre(cmd, "NSize"), pas = nombre(cmd, "FDist");
+            if (taille <= 0 || pas <= 0)
+                return "{ \"Status\": 2,}";
+            StringBuilder sb = new StringBuilder("{ \"Status\": 0,");
+            calcule(sb, cmd, "w", taille, pas);
+            calcule(sb, cmd, "s", taille, pas);
+            sb.Append("}");
+            return sb.ToString();
+        }
+
+        static double nombre(Dictionary<string, string> cmd, string cle)
+        {
+            string s;
+            double d;
+            if (cmd.TryGetValue(cle, out s) && Double.TryParse(s, NumberStyles.Float, CultureInfo.InvariantCulture, out d))
+                return d;
+            return 0;
+        }
+
+        /// <summary>
+        /// Roue de diamètre taille (mm), ailettes espacées de pas (mm), profondeur 200 mm ; côté 1 l'air
+        /// extrait, côté 2 l'air neuf ; suffixe w hiver, s été.
+        /// </summary>
+        static void calcule(StringBuilder sb, Dictionary<string, string> cmd, string saison, double taille, double pas)
+        {
+            double v1 = nombre(cmd, "V1" + saison), v2 = nombre(cmd, "V2" + saison);
+            double t11 = nombre(cmd, "T11" + saison), t21 = nombre(cmd, "T21" + saison);
+            double f11 = nombre(cmd, "F11" + saison), f21 = nombre(cmd, "F21" + saison);
+            if (v1 <= 0 || v2 <= 0)
+                return;
+            double face = Math.PI / 4 * Math.Pow(taille / 1000, 2) * 0.95 / 2;
+            double dh = 2 * pas / 1000;
+            // h.A d'un côté : Nu = 3.66, air k = 0.026, porosité 0.9, profondeur 0.2 m.
+            double hA = 3.66 * 0.026 / dh * (4 / dh) * 0.9 * 0.2 * face;
+            double c1 = 1.2 * v1 / 3600 * 1006, c2 = 1.2 * v2 / 3600 * 1006;
+            double cMin = Math.Min(c1, c2);
+            double ntu = hA / 2 / cMin;
+            double eps = ntu / (1 + ntu);
+            double q = eps * cMin * (t11 - t21);
+            double t22 = t21 + q / c2, t12 = t11 - q / c1;
+            double x11 = humiditeAbsolue(t11, f11), x21 = humiditeAbsolue(t21, f21);
+            double vel1 = v1 / 3600 / face, vel2 = v2 / 3600 / face;
+            ajoute(sb, "T22" + saison, t22);
+            ajoute(sb, "T12" + saison, t12);
+            ajoute(sb, "PTot2" + saison, q / 1000);
+            ajoute(sb, "PTot1" + saison, q / 1000);
+            ajoute(sb, "X21" + saison, x21);
+            ajoute(sb, "X11" + saison, x11);
+            ajoute(sb, "F22" + saison, humiditeRelative(t22, x21));
+            ajoute(sb, "F12" + saison, humiditeRelative(t12, x11));
+            ajoute(sb, "DP1" + saison, (60 * vel1 + 5 * vel1 * vel1) * 0.2 / pas * 1.6);
+            if (saison == "w")
+                ajoute(sb, "EtaD2", 100 * eps * cMin / c2);
+            ajoute(sb, "Vel2" + saison, vel2);
+            ajoute(sb, "Vel1" + saison, vel1);
+        }
+
+        static void ajoute(StringBuilder sb, string cle, double valeur)
+        {
+            sb.Append(" \"" + cle + "\": " + Math.Round(valeur, 3).ToString(CultureInfo.InvariantCulture) + ",");
+        }
+
+        static double pressionSaturante(double t)
+        {
+            return 610.94 * Math.Exp(17.625 * t / (t + 243.04));
+        }
+
+        // Humidité absolue en g/kg.
+        static double humiditeAbsolue(double t, double hr)
+        {
+            double pv = hr / 100 * pressionSaturante(t);
+            return 622 * pv / (101325 - pv);
+        }
+
+        static double humiditeRelative(double t, double x)
+        {
+            double pv = x * 101325 / (622 + x);
+            return Math.Min(100, 100 * pv / pressionSaturante(t));
+        }
+    }
+}
