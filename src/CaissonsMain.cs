@@ -704,6 +704,12 @@ namespace Caissons
             if (r.Values.Count >= 17)
                 config.cdep3b = ConvertToDouble(r[17]);
 
+            //18-19=régulateur et mar
+            if (r.Values.Count >= 18)
+                config.rm = r[18].ToString();
+            if (r.Values.Count >= 19)
+                config.mar = r[19].ToString();
+
             return config;
         }
 
