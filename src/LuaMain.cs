@@ -1,4 +1,5 @@
 using System;
+using System.Text;
 using NLua;
 
 namespace LuaScript
@@ -9,6 +10,12 @@ namespace LuaScript
     public class LuaMain
     {
         protected Lua lua = new Lua();
+
+        public LuaMain()
+        {
+            // Les scripts et leurs chaînes sont en UTF-8.
+            lua.State.Encoding = Encoding.UTF8;
+        }
 
         /// <summary>
         /// Exécute le fichier script dans l'interpréteur.
