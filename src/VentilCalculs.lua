@@ -1,14 +1,11 @@
 -- VentilCalculs.lua : sélection et recherche des caissons (listeVentilateurs, getCaracVentilateur, getCaracVentilateurParCode).
 
--- Le caisson des deux catalogues dont le nom, ou celui d'une déclinaison, est nom.
-function getCaracVentilateur(nom)
+-- Le premier caisson des deux catalogues dont une déclinaison satisfait trouve(caisson, decl).
+function chercheCaisson(trouve)
     for _, catalogue in ipairs({Ventilateurs, Ventilateurs2}) do
         for _, caisson in ipairs(catalogue) do
-            if caisson.nom == nom then
-                return caisson
-            end
             for _, decl in ipairs(caisson.declinaisons) do
-                if decl.nom == nom then
+                if trouve(caisson, decl) then
                     return caisson
                 end
             end
@@ -17,18 +14,14 @@ function getCaracVentilateur(nom)
     return nil
 end
 
+-- Le caisson dont le nom, ou celui d'une déclinaison, est nom.
+function getCaracVentilateur(nom)
+    return chercheCaisson(function(caisson, decl) return caisson.nom == nom or decl.nom == nom end)
+end
+
 -- Le caisson dont une déclinaison a ce code.
 function getCaracVentilateurParCode(code)
-    for _, catalogue in ipairs({Ventilateurs, Ventilateurs2}) do
-        for _, caisson in ipairs(catalogue) do
-            for _, decl in ipairs(caisson.declinaisons) do
-                if decl.code == code then
-                    return caisson
-                end
-            end
-        end
-    end
-    return nil
+    return chercheCaisson(function(caisson, decl) return decl.code == code end)
 end
 
 -- Vrai quand le débit de pointe est dans la plage du caisson et que sa courbe atteint la pression.

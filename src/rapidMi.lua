@@ -57,18 +57,38 @@ function lignesReseau(liste, typeReseau, nbEtages, nbBouches, exclureReseau)
     table.insert(liste, string.format("%d m conduit %s Ø125", math.ceil(6 + 2.5 * nbEtages), typeReseau))
 end
 
-function rapidMI(typeVentilation, codeProduit, logement, nbSdb, nbWc, nbSalleEau, nbSdbWc, typeBouche, typeReseau, nbEtages,
-                 puitsCanadien, typeEntreeAir, typeRejet, typePriseAir, exclureReseau)
+-- Chiffrage d'une maison individuelle : le groupe, les bouches d'extraction, puis en simple flux
+-- (typeFlux 0) les entrées d'air, en double flux les bouches de soufflage, la prise d'air et le
+-- puits canadien quand puitsCanadien vaut 1 ; enfin les conduits et le rejet.
+function chiffrageMI(typeFlux, typeVentilation, codeProduit, logement, nbSdb, nbWc, nbSalleEau, nbSdbWc, typeBouche, typeReseau,
+                     nbEtages, puitsCanadien, typeEntreeAir, typeRejet, typePriseAir, exclureReseau)
     local liste = {}
     if DebitsLogement[logement] == nil then
         return liste
     end
     ajouteLigne(liste, 1, codeProduit)
     lignesExtraction(liste, typeVentilation, logement, nbSdb, nbWc, nbSalleEau, nbSdbWc, typeBouche)
-    lignesEntrees(liste, 0, typeVentilation, logement, typeEntreeAir)
-    lignesReseau(liste, typeReseau, nbEtages, nbSdb + nbWc + nbSalleEau + nbSdbWc, exclureReseau)
+    local nbBouches = nbSdb + nbWc + nbSalleEau + nbSdbWc
+    if typeFlux == 0 then
+        lignesEntrees(liste, 0, typeVentilation, logement, typeEntreeAir)
+    else
+        nbBouches = nbBouches + lignesEntrees(liste, 1, typeVentilation, logement, "")
+        if typePriseAir ~= "" then
+            ajouteLigne(liste, 1, typePriseAir)
+        end
+        if puitsCanadien == 1 then
+            ajouteLigne(liste, 1, "Puits canadien")
+        end
+    end
+    lignesReseau(liste, typeReseau, nbEtages, nbBouches, exclureReseau)
     if typeRejet ~= "" then
         ajouteLigne(liste, 1, typeRejet)
     end
     return liste
+end
+
+-- Arguments : typeVentilation, codeProduit, logement, nbSdb, nbWc, nbSalleEau, nbSdbWc, typeBouche,
+-- typeReseau, nbEtages, puitsCanadien, typeEntreeAir, typeRejet, typePriseAir, exclureReseau.
+function rapidMI(...)
+    return chiffrageMI(0, ...)
 end
