@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using Caissons;
 using Xunit;
 
@@ -17,6 +18,9 @@ namespace Caissons.Tests
             string dossier = Path.GetDirectoryName(typeof(CaissonsMain).Assembly.Location);
             Assert.Empty(Directory.GetFiles(dossier, "*.lua", SearchOption.TopDirectoryOnly));
             Assert.Empty(Directory.GetFiles(dossier, "*.Lua", SearchOption.TopDirectoryOnly));
+            Assert.Equal(19, typeof(CaissonsMain).Assembly.GetManifestResourceNames().Count(n => n.ToLower().EndsWith(".lua")));
+            // Le dernier script chargé répond.
+            Assert.Empty(main.rapidMI2("Auto", "", "T9", 0, 0, 0, 0, "", "", 0, 0, "", "", "", ""));
             // Une fonction que nul script ne définit finit en erreur Lua.
             Assert.ThrowsAny<Exception>(() => main.call("fonctionAbsente"));
         }
