@@ -48,10 +48,8 @@ end
 -- pression, ou caisson du catalogue à 100 Pa ; 0 sans produit connu.
 function puissanceProduit(produit, debit, debitPointe)
     local unite = UnitesMI[produit]
-    local caisson = getCaracVentilateur(produit) or getCaracVentilateurParCode(produit)
-    if unite ~= nil then
-        caisson = unite
-    elseif caisson == nil then
+    local caisson = unite or getCaracVentilateur(produit) or getCaracVentilateurParCode(produit)
+    if caisson == nil then
         return 0.0
     end
     local function puissance(q)

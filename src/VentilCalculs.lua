@@ -83,9 +83,9 @@ function listeVentilateurs(index, debitBaseX, debitPointeX, pressionX, inutilise
             c.puissance3 = (23 * c.puissance1 + c.puissance2) / 24
             c.QvRep = debitReprise
             if doubleFlux and qpS > 0 then
-                local pressionBaseS
                 c.debit3, c.debit4, c.pression3, c.pression4 = qbS, qpS, pressionS, pressionS
-                pressionBaseS, c.puissanceBaseIns, c.puissancePointeIns, c.vitesseRotationI =
+                local _
+                _, c.puissanceBaseIns, c.puissancePointeIns, c.vitesseRotationI =
                     pointsFonctionnement(caisson, caisson.courbeIns, qbS, qpS, pressionS)
                 c.QvSou = qbS
             end
