@@ -11,17 +11,8 @@ ModelesAquacosy = {
      cop0 = 2.6, cop1 = 0.003, ua0 = 2.8, ua1 = 0.001}
 }
 
-function chercheAquacosy(aqua)
-    for _, m in ipairs(ModelesAquacosy) do
-        if m.aqua == aqua then
-            return m
-        end
-    end
-    return nil
-end
-
 function pdcAquacosy(aqua, debit)
-    local m = chercheAquacosy(aqua)
+    local m = chercheDans(ModelesAquacosy, "aqua", aqua)
     if m == nil then
         return nil
     end
@@ -32,7 +23,7 @@ end
 -- compresseur donne la puissance restituée ; pabs = puissance / COP (W).
 function performanceAquacosy(typeVentilation, aqua, qvRepMoyen, inutilise1, inutilise2, inutilise3, inutilise4, inutilise5,
                              inutilise6, isMi)
-    local m = chercheAquacosy(aqua)
+    local m = chercheDans(ModelesAquacosy, "aqua", aqua)
     if m == nil then
         return nil
     end

@@ -11,9 +11,10 @@ ArriveesAir = {
     {nom = "Prise d'air en toiture", a = 0.00006, b = 0.0, c = 3.0}
 }
 
-function chercheParNom(liste, nom)
+-- Le premier élément de la liste dont le champ vaut valeur.
+function chercheDans(liste, champ, valeur)
     for _, element in ipairs(liste) do
-        if element.nom == nom then
+        if element[champ] == valeur then
             return element
         end
     end
@@ -21,9 +22,9 @@ function chercheParNom(liste, nom)
 end
 
 function infoRejet(nom)
-    return chercheParNom(Rejets, nom)
+    return chercheDans(Rejets, "nom", nom)
 end
 
 function infoArrivee(nom)
-    return chercheParNom(ArriveesAir, nom)
+    return chercheDans(ArriveesAir, "nom", nom)
 end
