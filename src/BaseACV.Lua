@@ -59,7 +59,7 @@ function puissanceProduit(produit, debit, debitPointe)
         end
         return puissanceAbsorbee(caisson, q, p)
     end
-    return (23 * puissance(debit) + puissance(debitPointe)) / 24
+    return moyenneJournaliere(puissance(debit), puissance(debitPointe))
 end
 
 function getInfo(typeVentilation, produit, logement, nbSdb, nbWc, nbSalleEau, nbSdbWcCommun, inutilise, bReglementaire,

@@ -11,6 +11,11 @@ function rendementVentilateur(caisson, debit)
     return caisson.rendementMax * (0.55 + 0.45 * (1 - (x - 0.66) * (x - 0.66) / 0.44))
 end
 
+-- Moyenne sur une journée de 23 heures au régime de base et d'une heure au régime de pointe.
+function moyenneJournaliere(base, pointe)
+    return (23 * base + pointe) / 24
+end
+
 -- Puissance absorbée (W) au point (débit, pression).
 function puissanceAbsorbee(caisson, debit, pression)
     if debit <= 0 then

@@ -45,8 +45,7 @@ function copieCaisson(caisson, alimentation)
     return copie
 end
 
--- Points de fonctionnement d'un côté : la pression de base suit le réseau (quadratique) ; la
--- puissance moyenne pondère 23 heures de base et une heure de pointe.
+-- Points de fonctionnement d'un côté : la pression de base suit le réseau (quadratique).
 function pointsFonctionnement(caisson, courbe, debitBase, debitPointe, pression)
     local pressionBase = pression * (debitBase / debitPointe) ^ 2
     local pBase = puissanceAbsorbee(caisson, debitBase, pressionBase)
@@ -74,13 +73,13 @@ function listeVentilateurs(index, debitBaseX, debitPointeX, pressionX, inutilise
         if convient and doubleFlux and qpS > 0 then
             convient = caissonConvient(caisson, caisson.courbeIns, qpS, pressionS)
         end
-        local c = copieCaisson(caisson, alimentation)
-        if convient and #c.declinaisons > 0 then
+        local c = convient and copieCaisson(caisson, alimentation)
+        if c and #c.declinaisons > 0 then
             c.debit1, c.debit2, c.pression1, c.pression2 = qbX, qpX, pressionX, pressionX
             c.pressionBaseCalculee, c.puissance1, c.puissance2, c.vitesseRotationX =
                 pointsFonctionnement(caisson, caisson.courbe, qbX, qpX, pressionX)
             c.pressionPointeCalculee = pressionX
-            c.puissance3 = (23 * c.puissance1 + c.puissance2) / 24
+            c.puissance3 = moyenneJournaliere(c.puissance1, c.puissance2)
             c.QvRep = debitReprise
             if doubleFlux and qpS > 0 then
                 c.debit3, c.debit4, c.pression3, c.pression4 = qbS, qpS, pressionS, pressionS

@@ -51,7 +51,7 @@ function getBouche(typeFlux, typeVentilation, configLogement, typePiece, bReglem
     return {nom, b.typeBouche, b.debitMin or 0, debitTemp, b.debit60 or 0, debitMax}
 end
 
--- Modules (m3/h sous 20 Pa) des entrées d'air, et débits des bouches de soufflage.
+-- Modules (m3/h sous 20 Pa) des entrées d'air ; une bouche de soufflage n'en a pas.
 Modules = {EA15 = 15, EA30 = 30, EA45 = 45, ["EH5-35"] = 35, ["EH5-45"] = 45, BS30 = 0, BS45 = 0}
 
 -- Entrées d'air (simple flux) ou bouches de soufflage (double flux) : celle du séjour et celle

@@ -42,7 +42,7 @@ function infoAquacosy(typeVentilation, produit, logement, nbSdb, nbWc, nbSalleEa
     if info == nil then
         return liste
     end
-    local debit = info.QvRep or (23 * info.debit + info.debitPointe) / 24
+    local debit = info.QvRep or moyenneJournaliere(info.debit, info.debitPointe)
     debit = debit * (tonumber(cdepCaisson or "") or 1)
     for _, m in ipairs(ModelesAquacosy) do
         if debit >= m.debitMin and debit <= m.debitMax then
