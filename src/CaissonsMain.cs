@@ -169,8 +169,8 @@ namespace Caissons
         }
         /// <summary>
         /// Each entry of the returned table is one spectrum. Its optional "Lw" field goes to lw[i],
-        /// and every value in the entry is converted to a number and appended to octave[i]. Entries
-        /// are indexed in the order the table enumerates them.
+        /// and every other value in the entry is converted to a number and appended to octave[i].
+        /// Entries are indexed in the order the table enumerates them.
         /// </summary>
         public Acoustique acoustique(string code, double debitX, double pressionX, int N_calculX, double debitI, double pressionI, int N_calculI, int nbPale, double puissanceX, double puissanceI)
         {
@@ -193,14 +193,15 @@ namespace Caissons
                     return res;
                 if (tableItem["Lw"] != null)
                     res.lw[i] = Convert.ToDouble(tableItem["Lw"]);
-                foreach (var itemItem in tableItem.Values)
+                foreach (var cle in tableItem.Keys)
                 {
                     try
                     {
-                        // Iterating Values takes in every field of the entry, the "Lw" field
-                        // included. Any value that does not convert to a double throws out of the
-                        // whole call.
-                        double d = Convert.ToDouble(itemItem);
+                        // The "Lw" field is the total level, not an octave band. Any other value
+                        // that does not convert to a double throws out of the whole call.
+                        if ("Lw".Equals(cle))
+                            continue;
+                        double d = Convert.ToDouble(tableItem[cle]);
                         res.octave[i].Add(d);
                     }
                     catch (Exception)
@@ -1121,15 +1122,14 @@ namespace Caissons
                                 caissonDecl.bruitConduitYIns.Add(y);
                             }
                         }
-                        // This is always true by now, so every valid variant ends up sharing the
-                        // primary variant's three noise lists by reference. The variant's own
-                        // BruitRayonne and BruitConduit values read just above are replaced, and
-                        // the primary's lists are empty when it was invalid.
-                        if (_declMonoPrim != null)
+                        // A variant without noise values of its own takes a copy of the primary
+                        // variant's three noise lists, which are empty when it was invalid.
+                        if (_declMonoPrim != null && caissonDecl.bruitRayonneY.Count == 0
+                            && caissonDecl.bruitConduitY.Count == 0 && caissonDecl.bruitConduitYIns.Count == 0)
                         {
-                            caissonDecl.bruitRayonneY = _declMonoPrim.bruitRayonneY;
-                            caissonDecl.bruitConduitY = _declMonoPrim.bruitConduitY;
-                            caissonDecl.bruitConduitYIns = _declMonoPrim.bruitConduitYIns;
+                            caissonDecl.bruitRayonneY = new List<double>(_declMonoPrim.bruitRayonneY);
+                            caissonDecl.bruitConduitY = new List<double>(_declMonoPrim.bruitConduitY);
+                            caissonDecl.bruitConduitYIns = new List<double>(_declMonoPrim.bruitConduitYIns);
                         }
 
                         if (decl["codeMES"] != null)

@@ -224,10 +224,9 @@ namespace Caissons
             try
             {
                 // The file is written with the StreamWriter default UTF-8 encoding, matching the
-                // XML declaration. An exception on write leaves the writer unclosed.
-                System.IO.StreamWriter sw = new System.IO.StreamWriter(filename);
-                sw.Write(xmlRt);
-                sw.Close();
+                // XML declaration. The writer is closed even when the write throws.
+                using (System.IO.StreamWriter sw = new System.IO.StreamWriter(filename))
+                    sw.Write(xmlRt);
             }
             catch (Exception)
             {

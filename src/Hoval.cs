@@ -1,5 +1,7 @@
 using System;
+using System.Globalization;
 using System.Linq;
+using Tools;
 
 namespace Caissons
 {
@@ -26,14 +28,14 @@ namespace Caissons
 
             // Suffix w is the winter value and s the summer one; 1 is the extract side and 2 the
             // supply side.
-            string _F11s/* */ = relHumidityOutEte.ToString();
-            string _F11w/* */ = relHumidityOut.ToString();
-            string _F21s/* */ = relHumidityInEte.ToString();
-            string _F21w/* */ = relHumidityIn.ToString();
-            string _T11s/* */ = tempOutEte.ToString();
-            string _T11w/* */ = tempOut.ToString();
-            string _T21s/* */ = tempInEte.ToString();
-            string _T21w/* */ = tempIn.ToString();
+            string _F11s/* */ = relHumidityOutEte.ToString(CultureInfo.InvariantCulture);
+            string _F11w/* */ = relHumidityOut.ToString(CultureInfo.InvariantCulture);
+            string _F21s/* */ = relHumidityInEte.ToString(CultureInfo.InvariantCulture);
+            string _F21w/* */ = relHumidityIn.ToString(CultureInfo.InvariantCulture);
+            string _T11s/* */ = tempOutEte.ToString(CultureInfo.InvariantCulture);
+            string _T11w/* */ = tempOut.ToString(CultureInfo.InvariantCulture);
+            string _T21s/* */ = tempInEte.ToString(CultureInfo.InvariantCulture);
+            string _T21w/* */ = tempIn.ToString(CultureInfo.InvariantCulture);
 
             string _FDist = "1.6"; //interdistance lamelles
             //dimension pour calcul de vitesse frontale
@@ -79,7 +81,7 @@ namespace Caissons
                                     ",\"NSize\": " + _NSize + ",\"Pmax1\": null,\"Pmax2\": null,\"Product\": \"A\",\"PurgeSec\": 1" +
                                     ",\"S1s\": null,\"S1w\": null,\"S2s\": null,\"S2w\": null,\"SCode\": \"\",\"ShaftX\": null,\"ShaftY\": null,\"SizeStep\":50,\"SpeedCtrl\": 1" +
                                     ",\"T11s\": " + _T11s + ",\"T11w\": " + _T11w + ",\"T21s\": " + _T21s + ",\"T21w\": " + _T21w;
-                  str +=                  ",\"V1s\": " + airDebitOut.ToString() + ",\"V1w\": " + airDebitOut.ToString() + ",\"V2s\": " + airDebitIn.ToString() + ",\"V2w\": " + airDebitIn.ToString();
+                  str +=                  ",\"V1s\": " + airDebitOut.ToString(CultureInfo.InvariantCulture) + ",\"V1w\": " + airDebitOut.ToString(CultureInfo.InvariantCulture) + ",\"V2s\": " + airDebitIn.ToString(CultureInfo.InvariantCulture) + ",\"V2w\": " + airDebitIn.ToString(CultureInfo.InvariantCulture);
                 
                 str += ",\"PDifs\": 250.0,\"PDifw\": 250.0,\"W11s\": null,\"W11w\": null,\"W21s\": null,\"W21w\": null,\"SealSys\": 3,\"CtrlExec\": 1,}";
                 // ExecuteCommand takes the request by ref, and its reply is parsed as flat
@@ -135,28 +137,28 @@ namespace Caissons
                 r.pressureDrop_supplyOut = DP1w;
                 RecupEte.pressureDrop_supplyOut = DP1s;
 
-                double DP2w = extract(pout, "DP1w");
-                double DP2s = extract(pout, "DP1s");
+                double DP2w = extract(pout, "DP2w");
+                double DP2s = extract(pout, "DP2s");
                 r.pressureDrop_exhaustOut = DP2w;
                 RecupEte.pressureDrop_exhaustOut = DP2s;
 
-                double EtaD2w = extract(pout, "EtaD2");
-                double EtaD2s = extract(pout, "EtaD2");
+                double EtaD2w = extract(pout, "EtaD2w");
+                double EtaD2s = extract(pout, "EtaD2s");
                 r.exchangeEfficiencyDry_exhaust = EtaD2w;
                 RecupEte.exchangeEfficiencyDry_exhaust = EtaD2s;
 
-                double EtaW2w = extract(pout, "EtaD2");
-                double EtaW2s = extract(pout, "EtaD2");
+                double EtaW2w = extract(pout, "EtaW2w");
+                double EtaW2s = extract(pout, "EtaW2s");
                 r.exchangeEfficiencyWet_exhaust = EtaW2w;
                 RecupEte.exchangeEfficiencyWet_exhaust = EtaW2s;
 
-                double EtaD1w = extract(pout, "EtaD2");
-                double EtaD1s = extract(pout, "EtaD2");
+                double EtaD1w = extract(pout, "EtaD1w");
+                double EtaD1s = extract(pout, "EtaD1s");
                 r.exchangeEfficiencyDry_supply = EtaD1w;
                 RecupEte.exchangeEfficiencyDry_supply = EtaD1s;
 
-                double EtaW1w = extract(pout, "EtaD2");
-                double EtaW1s = extract(pout, "EtaD2");
+                double EtaW1w = extract(pout, "EtaW1w");
+                double EtaW1s = extract(pout, "EtaW1s");
                 r.exchangeEfficiencyWet_supply = EtaW1w;
                 RecupEte.exchangeEfficiencyWet_supply = EtaW1s;
 
@@ -200,12 +202,12 @@ namespace Caissons
             string sss = s.Substring(p2 + 1, p3 - p2 - 1).Replace("\"", "");
             try
             {
-                return Convert.ToDouble(sss);
+                return sss.ToInvariantDouble();
             }
             catch (Exception)
             {
-                // Retried with a decimal comma for cultures whose separator is ','. A second
-                // failure throws to the caller.
+                // Retried with a decimal comma in the current culture. A second failure throws to
+                // the caller.
                 return Convert.ToDouble(sss.Replace(".", ","));
             }
 

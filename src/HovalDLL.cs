@@ -6,7 +6,8 @@ using System.Reflection;
 namespace Caissons
 {
     /// <summary>
-    /// The shared engine instance starts once, via the Hoval static field.
+    /// The shared engine instance starts once, via the Hoval static field. A startup that throws
+    /// fails the Hoval type, so no calculation runs against an unstarted engine.
     /// </summary>
     public class HovalDLL
     {
@@ -33,7 +34,7 @@ namespace Caissons
                     "\"}";
                 hovEngine.ExecuteCommand(ref str);
             }
-            catch (Exception) { }
+            catch (Exception) { throw; }
         }
 
 

@@ -54,6 +54,8 @@ Ventilateurs = {
             {
                 nom = "CAISSON 2500 TRI", code = "512654", codeIsole = "512754", label = "Tri 400 V", photo = "c2500.png",
                 rendement = 0.45, moteur = "M3", Variateur1 = "VAR3", Variateur2 = "VAR4", Variateur3 = "VAR5",
+                BruitX = {"125", "250", "500", "1000", "2000"}, BruitRayonne = {57.0, 54.0, 50.0, 46.0, 41.0},
+                BruitConduit = {68.0, 66.0, 63.0, 59.0, 55.0},
                 carac = {A = 800, B = 600, C = 600, raccord = "315", diamRaccord = 315, diamRejet = 355,
                          nbAspirations = 2, nbPales = 9, alimentation = "Tri", Poids = 47, PuissanceMoteur = 550, LwCaisson = 62}
             }

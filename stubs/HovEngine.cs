@@ -1,5 +1,6 @@
 // Stand-in for the rotary heat-exchanger engine (isc.Eng35.Hov), which can't be had here: it reads
-// the flat JSON command and, for CALCRTX, computes a sensible rotary wheel in winter and summer.
+// the flat JSON command and, for CALCRTX, computes a sensible rotary wheel in winter and summer,
+// with condensation on the extract side.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -43,7 +44,8 @@ namespace isc.Eng35.Hov
 
         /// <summary>
         /// Roue de diamètre taille (mm), ailettes espacées de pas (mm), profondeur 200 mm ; côté 1 l'air
-        /// extrait, côté 2 l'air neuf ; suffixe w hiver, s été.
+        /// extrait, côté 2 l'air neuf ; suffixe w hiver, s été. Les pertes de charge et les efficacités
+        /// sont numérotées comme Hoval.Calcul les lit : 1 l'air neuf, 2 l'air extrait.
         /// </summary>
         static void calcule(StringBuilder sb, Dictionary<string, string> cmd, string saison, double taille, double pas)
         {
@@ -56,27 +58,55 @@ namespace isc.Eng35.Hov
             double dh = 2 * pas / 1000;
             // h.A d'un côté : Nu = 3.66, air k = 0.026, porosité 0.9, profondeur 0.2 m.
             double hA = 3.66 * 0.026 / dh * (4 / dh) * 0.9 * 0.2 * face;
-            double c1 = 1.2 * v1 / 3600 * 1006, c2 = 1.2 * v2 / 3600 * 1006;
-            double cMin = Math.Min(c1, c2);
-            double ntu = hA / 2 / cMin;
-            double eps = ntu / (1 + ntu);
-            double q = eps * cMin * (t11 - t21);
-            double t22 = t21 + q / c2, t12 = t11 - q / c1;
+            // Débits massiques à la masse volumique de l'air entrant de chaque côté.
+            double c1 = masseVolumique(t11) * v1 / 3600 * 1006, c2 = masseVolumique(t21) * v2 / 3600 * 1006;
+            double eps = efficacite(hA, c1, c2);
+            double q = eps * Math.Min(c1, c2) * (t11 - t21);
+            double t12 = t11 - q / c1;
             double x11 = humiditeAbsolue(t11, f11), x21 = humiditeAbsolue(t21, f21);
+            double x12Sat = humiditeAbsolue(t12, 100);
+            double c1Humide = c1, qHumide = q;
+            if (q > 0 && x12Sat < x11)
+            {
+                // L'air extrait condense : sa chaleur latente (2501 kJ/kg) le fait agir comme un débit
+                // plus grand.
+                c1Humide = c1 * (1 + c1 / 1006 * (x11 - x12Sat) / 1000 * 2501000 / q);
+                qHumide = efficacite(hA, c1Humide, c2) * Math.Min(c1Humide, c2) * (t11 - t21);
+                t12 = t11 - qHumide / c1Humide;
+            }
+            double t22 = t21 + qHumide / c2;
             double vel1 = v1 / 3600 / face, vel2 = v2 / 3600 / face;
             ajoute(sb, "T22" + saison, t22);
             ajoute(sb, "T12" + saison, t12);
-            ajoute(sb, "PTot2" + saison, q / 1000);
-            ajoute(sb, "PTot1" + saison, q / 1000);
+            ajoute(sb, "PTot2" + saison, qHumide / 1000);
+            ajoute(sb, "PTot1" + saison, qHumide / 1000);
             ajoute(sb, "X21" + saison, x21);
             ajoute(sb, "X11" + saison, x11);
             ajoute(sb, "F22" + saison, humiditeRelative(t22, x21));
             ajoute(sb, "F12" + saison, humiditeRelative(t12, x11));
-            ajoute(sb, "DP1" + saison, (60 * vel1 + 5 * vel1 * vel1) * 0.2 / pas * 1.6);
-            if (saison == "w")
-                ajoute(sb, "EtaD2", 100 * eps * cMin / c2);
+            ajoute(sb, "DP1" + saison, (60 * vel2 + 5 * vel2 * vel2) * 0.2 / pas * 1.6);
+            ajoute(sb, "DP2" + saison, (60 * vel1 + 5 * vel1 * vel1) * 0.2 / pas * 1.6);
+            double etaD1 = 100 * eps * Math.Min(c1, c2) / c2, etaD2 = 100 * eps * Math.Min(c1, c2) / c1;
+            ajoute(sb, "EtaD1" + saison, etaD1);
+            ajoute(sb, "EtaD2" + saison, etaD2);
+            ajoute(sb, "EtaW1" + saison, q == 0 ? etaD1 : 100 * qHumide / (c2 * (t11 - t21)));
+            ajoute(sb, "EtaW2" + saison, q == 0 ? etaD2 : 100 * qHumide / (c1Humide * (t11 - t21)));
             ajoute(sb, "Vel2" + saison, vel2);
             ajoute(sb, "Vel1" + saison, vel1);
+        }
+
+        /// <summary>
+        /// Efficacité d'une roue à débits équilibrés (NTU d'un demi-tour de chaque côté).
+        /// </summary>
+        static double efficacite(double hA, double c1, double c2)
+        {
+            double ntu = hA / 2 / Math.Min(c1, c2);
+            return ntu / (1 + ntu);
+        }
+
+        static double masseVolumique(double t)
+        {
+            return 101325 / (287.05 * (t + 273.15));
         }
 
         static void ajoute(StringBuilder sb, string cle, double valeur)

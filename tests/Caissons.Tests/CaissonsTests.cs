@@ -78,6 +78,12 @@ namespace Caissons.Tests
             CaissonResultat c5000 = main.getCaracCaissonParCode("512655");
             Assert.Equal(new[] { true, false }, c5000.declinaisons.Select(d => d.isErp));
             Assert.Equal(450, c5000.declinaisons[1].getDiametrePiquage(500));
+            // Le TRI 2500 garde ses spectres ; le HORS ERP, qui n'en a pas, reçoit une copie de ceux
+            // du TRI 5000.
+            Assert.Equal(57.0, c.declinaisons[1].bruitRayonneY[0]);
+            Assert.Equal(56.0, c.declinaisons[0].bruitRayonneY[0]);
+            Assert.Equal(c5000.declinaisons[0].bruitConduitY, c5000.declinaisons[1].bruitConduitY);
+            Assert.NotSame(c5000.declinaisons[0].bruitConduitY, c5000.declinaisons[1].bruitConduitY);
             Assert.Null(main.getCaracCaissonParCode("000000"));
         }
 

@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.IO;
 using Caissons;
 using RekPlus;
@@ -39,6 +40,35 @@ namespace Caissons.Tests
             verifieHiver(r, -5, 20);
             Assert.Equal(1, ete.status);
             Assert.InRange(ete.temperature_supplyOut, 23, 28);
+            // Chaque efficacité lit sa clé : l'air extrait condense en hiver, l'air neuf froid est
+            // plus lourd, et l'été a les siennes.
+            Assert.True(r.exchangeEfficiencyWet_supply > r.exchangeEfficiencyDry_supply);
+            Assert.True(r.exchangeEfficiencyDry_exhaust > r.exchangeEfficiencyDry_supply);
+            Assert.NotEqual(r.exchangeEfficiencyDry_exhaust, ete.exchangeEfficiencyDry_exhaust);
+            // Plus d'air neuf que d'air extrait : plus de perte de charge côté air neuf.
+            Recuperator inegal = solution("R62").Calcul(-5, 20, 90, 50, 28, 23, 30, 30, 3000, 2000, ref ete);
+            Assert.True(inegal.pressureDrop_supplyOut > inegal.pressureDrop_exhaustOut);
+        }
+
+        [Fact]
+        public void EchangeurRotatifSousCultureAVirgule()
+        {
+            Recuperator ete = null;
+            Recuperator attendu = solution("R62").Calcul(-5.5, 20.5, 90, 50, 28, 23, 30, 30, 3000, 3000, ref ete);
+            CultureInfo virgule = (CultureInfo)CultureInfo.InvariantCulture.Clone();
+            virgule.NumberFormat.NumberDecimalSeparator = ",";
+            virgule.NumberFormat.NumberGroupSeparator = ".";
+            CultureInfo avant = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = virgule;
+            try
+            {
+                Recuperator r = solution("R62").Calcul(-5.5, 20.5, 90, 50, 28, 23, 30, 30, 3000, 3000, ref ete);
+                Assert.Equal(attendu.temperature_supplyOut, r.temperature_supplyOut);
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = avant;
+            }
         }
 
         [Fact]

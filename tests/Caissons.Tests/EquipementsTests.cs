@@ -22,9 +22,9 @@ namespace Caissons.Tests
             Acoustique b = main.acoustique("512021", 1000, 200, 1800, 0, 0, 0, 9, 150, 0);
             Assert.NotNull(a.octave[1]);
             Assert.Null(a.octave[2]);
-            // Huit bandes puis le champ Lw.
-            Assert.Equal(9, a.octave[0].Count);
-            Assert.Equal(a.lw[0], a.octave[0][8]);
+            // Huit bandes, sans le champ Lw.
+            Assert.Equal(8, a.octave[0].Count);
+            Assert.DoesNotContain(a.lw[0], a.octave[0]);
             Assert.True(b.lw[0] > a.lw[0] + 5);
             // Le bruit rayonné passe par l'enveloppe.
             Assert.True(a.lw[1] < a.lw[0]);
