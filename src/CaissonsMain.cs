@@ -137,17 +137,16 @@ namespace Caissons
             if (results == null)
                 return;
             LuaTable t = (LuaTable)results[0];
-            // Lua numbers come back as doubles, so the numeric keys are double. Entry 6 goes to
-            // QMin, 5 to QMax, 7 to QMaxM and 8 to txFoisonnement. Any ref argument whose entry is
-            // missing keeps the caller's value.
-            if (t[(Double)6] != null)
-                QMin = Convert.ToDouble(t[(Double) 6]);
-            if (t[(Double)5] != null)
-                QMax = Convert.ToDouble(t[(Double) 5]);
-            if (t[(Double)7] != null)
-                QMaxM = Convert.ToDouble(t[(Double)7]);
-            if (t[(Double)8] != null)
-                txFoisonnement = Convert.ToDouble(t[(Double)8]);
+            // Entry 6 goes to QMin, 5 to QMax, 7 to QMaxM and 8 to txFoisonnement. Any ref
+            // argument whose entry is missing keeps the caller's value.
+            if (t[6] != null)
+                QMin = Convert.ToDouble(t[6]);
+            if (t[5] != null)
+                QMax = Convert.ToDouble(t[5]);
+            if (t[7] != null)
+                QMaxM = Convert.ToDouble(t[7]);
+            if (t[8] != null)
+                txFoisonnement = Convert.ToDouble(t[8]);
         }
 
         public List<string> chiffrageAtecHotel(int nb21, int nb22, int nb31, int nb32, int nb41, int nb42,
@@ -332,7 +331,7 @@ namespace Caissons
                 // Entry 3 fills both pdc and pdcEte. The same pressure loss is used for winter and
                 // summer.
                 battTherm.pdc = ConvertToDouble(item[3]);
-                battTherm.pdcEte = ConvertToDouble(item[3]); ;
+                battTherm.pdcEte = ConvertToDouble(item[3]);
                 battTherm.puissanceCalo = ConvertToDouble(item[4]);
                 battTherm.puissanceSensible = ConvertToDouble(item[5]);
                 // Missing numeric entries become 0.0 through ConvertToDouble.
@@ -653,7 +652,7 @@ namespace Caissons
 
             // Entries 1 to 6 are read without null checks: name, terminal type, then four
             // airflows. The script must always return all six.
-            info.nom = r[(double)1].ToString();
+            info.nom = r[1].ToString();
             info.typeBouche = r[2].ToString();
             info.debitMin = ConvertToDouble(r[3]);
             info.debitTemp = ConvertToDouble(r[4]);
@@ -676,7 +675,7 @@ namespace Caissons
 
             // Entries 1 to 12 are required: configuration, two living-room and six bedroom
             // terminals, then qvMax, qvMin and smea.
-            config.configLogement = r[(double)1].ToString();
+            config.configLogement = r[1].ToString();
             config.sejour1 = r[2].ToString();
             config.sejour2 = r[3].ToString();
             config.chambre1 = r[4].ToString();
