@@ -161,8 +161,7 @@ namespace Caissons
                 return liste;
             foreach (var item in list.Values)
             {
-                string s = item.ToString();
-                liste.Add(s);
+                liste.Add(item.ToString());
             }
             return liste;
         }
@@ -200,8 +199,7 @@ namespace Caissons
                         // that does not convert to a double throws out of the whole call.
                         if ("Lw".Equals(cle))
                             continue;
-                        double d = Convert.ToDouble(tableItem[cle]);
-                        res.octave[i].Add(d);
+                        res.octave[i].Add(Convert.ToDouble(tableItem[cle]));
                     }
                     catch (Exception)
                     {
@@ -363,8 +361,7 @@ namespace Caissons
                 return liste;
             foreach (var item in table.Values)
             {
-                string s = item.ToString();
-                liste.Add(s);
+                liste.Add(item.ToString());
             }
             return liste;
         }
@@ -383,8 +380,7 @@ namespace Caissons
                 return liste;
             foreach (var item in table.Values)
             {
-                string s = item.ToString();
-                liste.Add(s);
+                liste.Add(item.ToString());
             }
             return liste;
         }
@@ -402,8 +398,7 @@ namespace Caissons
                 return liste;
             foreach (var item in table.Values)
             {
-                string s = item.ToString();
-                liste.Add(s);
+                liste.Add(item.ToString());
             }
             return liste;
         }
@@ -722,8 +717,7 @@ namespace Caissons
             LuaTable caisson = (LuaTable)(call("getCaracVentilateur", produit)[0]);
             if (caisson != null)
             {
-                CaissonResultat caisMono = lisInfosCaisson(caisson);
-                return caisMono;
+                return lisInfosCaisson(caisson);
             }
             return null;
         }
@@ -733,8 +727,7 @@ namespace Caissons
             LuaTable caisson = (LuaTable)(call("getCaracVentilateurParCode", codeProduit)[0]);
             if (caisson != null)
             {
-                CaissonResultat caisMono = lisInfosCaisson(caisson);
-                return caisMono;
+                return lisInfosCaisson(caisson);
             }
             return null;
         }
@@ -750,8 +743,7 @@ namespace Caissons
             List<String> lesCode = new List<String>();
             foreach (var item in lesAccessoires.Values)
             {
-                String s = item.ToString();
-                lesCode.Add(s);
+                lesCode.Add(item.ToString());
             }
             
             return lesCode;
@@ -768,8 +760,7 @@ namespace Caissons
             List<String> lesCode = new List<String>();
             foreach (var item in lesAccessoires.Values)
             {
-                String s = item.ToString();
-                lesCode.Add(s);
+                lesCode.Add(item.ToString());
             }
 
             return lesCode;
@@ -786,8 +777,7 @@ namespace Caissons
             List<String> lesCode = new List<String>();
             foreach (var item in lesAccessoires.Values)
             {
-                String s = item.ToString();
-                lesCode.Add(s);
+                lesCode.Add(item.ToString());
             }
 
             return lesCode;
@@ -845,8 +835,7 @@ namespace Caissons
             LuaTable corelLua = (LuaTable)(call("getCorelMoteur", codeMoteur)[0]);
             if (corelLua != null)
             {
-                Corel corelMono = lisInfosCorel(corelLua);
-                return corelMono;
+                return lisInfosCorel(corelLua);
             }
             return null;
         }
@@ -1207,9 +1196,7 @@ namespace Caissons
             // Every entry must be a table. The foreach cast throws otherwise.
             foreach (LuaTable caisson in listVentilo.Values)
             {
-                CaissonResultat caisMono = lisInfosCaisson(caisson);
-
-                listeCaissons.Add(caisMono);
+                listeCaissons.Add(lisInfosCaisson(caisson));
             }
             return listeCaissons;
         }
