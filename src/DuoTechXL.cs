@@ -31,13 +31,8 @@ namespace Caissons
                 // because index 35 is read.
                 double[] output = new double[37];
 
-                IntPtr z1 = IntPtr.Zero;
-                IntPtr z2 = IntPtr.Zero;
-                IntPtr z3 = IntPtr.Zero;
-                IntPtr z4 = IntPtr.Zero;
-
                 // The four pointer arguments are passed as null.
-                GS_CALCULATION(z1, z2, input, z3, z4, output);
+                GS_CALCULATION(IntPtr.Zero, IntPtr.Zero, input, IntPtr.Zero, IntPtr.Zero, output);
                 r.temperature_supplyOut = output[13];
                 r.temperature_exhaustOut = output[26];
                 r.heatRecoveryWet_supply = output[19];
@@ -47,15 +42,14 @@ namespace Caissons
                 r.relHumidity_supplyOut = output[14];
                 r.relHumidity_exhaustOut = output[27];
                 r.faceAirVelocity_exhaustIn = 0;
-                r.faceAirVelocity_exhaustIn = 0;
                 r.pressureDrop_supplyOut = output[22];
                 r.pressureDrop_exhaustOut = output[35];
                 r.exchangeEfficiencyDry_exhaust = output[29];
                 r.exchangeEfficiencyWet_exhaust = output[30];
                 r.exchangeEfficiencyDry_supply = output[16];
                 r.exchangeEfficiencyWet_supply = output[17];
-                // faceAirVelocity_exhaustIn was zeroed twice above and is finally set from
-                // output[34] below.
+                // faceAirVelocity_exhaustIn was zeroed above and is finally set from output[34]
+                // below.
                 r.faceAirVelocity_supplyIn = output[21];
                 r.faceAirVelocity_exhaustIn = output[34];
                 r.status = 1;

@@ -28,20 +28,20 @@ namespace Caissons
 
             // Suffix w is the winter value and s the summer one; 1 is the extract side and 2 the
             // supply side.
-            string _F11s/* */ = relHumidityOutEte.ToString(CultureInfo.InvariantCulture);
-            string _F11w/* */ = relHumidityOut.ToString(CultureInfo.InvariantCulture);
-            string _F21s/* */ = relHumidityInEte.ToString(CultureInfo.InvariantCulture);
-            string _F21w/* */ = relHumidityIn.ToString(CultureInfo.InvariantCulture);
-            string _T11s/* */ = tempOutEte.ToString(CultureInfo.InvariantCulture);
-            string _T11w/* */ = tempOut.ToString(CultureInfo.InvariantCulture);
-            string _T21s/* */ = tempInEte.ToString(CultureInfo.InvariantCulture);
-            string _T21w/* */ = tempIn.ToString(CultureInfo.InvariantCulture);
+            string _F11s = relHumidityOutEte.ToString(CultureInfo.InvariantCulture);
+            string _F11w = relHumidityOut.ToString(CultureInfo.InvariantCulture);
+            string _F21s = relHumidityInEte.ToString(CultureInfo.InvariantCulture);
+            string _F21w = relHumidityIn.ToString(CultureInfo.InvariantCulture);
+            string _T11s = tempOutEte.ToString(CultureInfo.InvariantCulture);
+            string _T11w = tempOut.ToString(CultureInfo.InvariantCulture);
+            string _T21s = tempInEte.ToString(CultureInfo.InvariantCulture);
+            string _T21w = tempIn.ToString(CultureInfo.InvariantCulture);
 
             string _FDist = "1.6"; //interdistance lamelles
             //dimension pour calcul de vitesse frontale
-            string _NSize /* */ = "";
-            string _Casw /* */ = "";
-            string _Cash /* */ = "";
+            string _NSize = "";
+            string _Casw = "";
+            string _Cash = "";
             // Any other name leaves NSize, CasW and CasH empty, which produces JSON like "CasH":
             // ,.
             switch (nom)
@@ -89,88 +89,55 @@ namespace Caissons
                 String pout = HovalDLL.hovEngine.ExecuteCommand(ref str);
 
                 //je lis les donnees de sortie_hiver                
-                double T22w = extract(pout, "T22w");
-                r.temperature_supplyOut = T22w;
-                double T22s = extract(pout, "T22s");
-                RecupEte.temperature_supplyOut = T22s;
+                r.temperature_supplyOut = extract(pout, "T22w");
+                RecupEte.temperature_supplyOut = extract(pout, "T22s");
 
-                double T12w = extract(pout, "T12w");
-                double T12s = extract(pout, "T12s");
-                r.temperature_exhaustOut = T12w;
-                RecupEte.temperature_exhaustOut = T12s;
+                r.temperature_exhaustOut = extract(pout, "T12w");
+                RecupEte.temperature_exhaustOut = extract(pout, "T12s");
 
-                double PTot2w = extract(pout, "PTot2w");
-                double PTot2s = extract(pout, "PTot2s");
-                r.heatRecoveryWet_supply = PTot2w;
-                RecupEte.heatRecoveryWet_supply = PTot2s;
+                r.heatRecoveryWet_supply = extract(pout, "PTot2w");
+                RecupEte.heatRecoveryWet_supply = extract(pout, "PTot2s");
 
-                double PTot1w = extract(pout, "PTot1w");
-                double PTot1s = extract(pout, "PTot1s");
-                r.heatRecoveryWet_exhaust = PTot1w;
-                RecupEte.heatRecoveryWet_exhaust = PTot1s;
+                r.heatRecoveryWet_exhaust = extract(pout, "PTot1w");
+                RecupEte.heatRecoveryWet_exhaust = extract(pout, "PTot1s");
 
-                double X21w = extract(pout, "X21w");
-                double X21s = extract(pout, "X21s");
-                r.absHumidity_supplyIn = X21w;
-                RecupEte.absHumidity_supplyIn = X21s;
+                r.absHumidity_supplyIn = extract(pout, "X21w");
+                RecupEte.absHumidity_supplyIn = extract(pout, "X21s");
 
-                double X11w = extract(pout, "X11w");
-                double X11s = extract(pout, "X11s");
-                r.absHumidity_exhaustIn = X11w;
-                RecupEte.absHumidity_exhaustIn = X11s;
+                r.absHumidity_exhaustIn = extract(pout, "X11w");
+                RecupEte.absHumidity_exhaustIn = extract(pout, "X11s");
 
-                double F22w = extract(pout, "F22w");
-                double F22s = extract(pout, "F22s");
-                r.relHumidity_supplyOut = F22w;
-                RecupEte.relHumidity_supplyOut = F22s;
+                r.relHumidity_supplyOut = extract(pout, "F22w");
+                RecupEte.relHumidity_supplyOut = extract(pout, "F22s");
 
-                double F12w = extract(pout, "F12w");
-                double F12s = extract(pout, "F12s");
-                r.relHumidity_exhaustOut = F12w;
-                RecupEte.relHumidity_exhaustOut = F12s;
+                r.relHumidity_exhaustOut = extract(pout, "F12w");
+                RecupEte.relHumidity_exhaustOut = extract(pout, "F12s");
 
                 r.faceAirVelocity_exhaustIn = 0;
-                r.faceAirVelocity_exhaustIn = 0;
 
-                double DP1w = extract(pout, "DP1w");
-                double DP1s = extract(pout, "DP1s");
-                r.pressureDrop_supplyOut = DP1w;
-                RecupEte.pressureDrop_supplyOut = DP1s;
+                r.pressureDrop_supplyOut = extract(pout, "DP1w");
+                RecupEte.pressureDrop_supplyOut = extract(pout, "DP1s");
 
-                double DP2w = extract(pout, "DP2w");
-                double DP2s = extract(pout, "DP2s");
-                r.pressureDrop_exhaustOut = DP2w;
-                RecupEte.pressureDrop_exhaustOut = DP2s;
+                r.pressureDrop_exhaustOut = extract(pout, "DP2w");
+                RecupEte.pressureDrop_exhaustOut = extract(pout, "DP2s");
 
-                double EtaD2w = extract(pout, "EtaD2w");
-                double EtaD2s = extract(pout, "EtaD2s");
-                r.exchangeEfficiencyDry_exhaust = EtaD2w;
-                RecupEte.exchangeEfficiencyDry_exhaust = EtaD2s;
+                r.exchangeEfficiencyDry_exhaust = extract(pout, "EtaD2w");
+                RecupEte.exchangeEfficiencyDry_exhaust = extract(pout, "EtaD2s");
 
-                double EtaW2w = extract(pout, "EtaW2w");
-                double EtaW2s = extract(pout, "EtaW2s");
-                r.exchangeEfficiencyWet_exhaust = EtaW2w;
-                RecupEte.exchangeEfficiencyWet_exhaust = EtaW2s;
+                r.exchangeEfficiencyWet_exhaust = extract(pout, "EtaW2w");
+                RecupEte.exchangeEfficiencyWet_exhaust = extract(pout, "EtaW2s");
 
-                double EtaD1w = extract(pout, "EtaD1w");
-                double EtaD1s = extract(pout, "EtaD1s");
-                r.exchangeEfficiencyDry_supply = EtaD1w;
-                RecupEte.exchangeEfficiencyDry_supply = EtaD1s;
+                r.exchangeEfficiencyDry_supply = extract(pout, "EtaD1w");
+                RecupEte.exchangeEfficiencyDry_supply = extract(pout, "EtaD1s");
 
-                double EtaW1w = extract(pout, "EtaW1w");
-                double EtaW1s = extract(pout, "EtaW1s");
-                r.exchangeEfficiencyWet_supply = EtaW1w;
-                RecupEte.exchangeEfficiencyWet_supply = EtaW1s;
+                r.exchangeEfficiencyWet_supply = extract(pout, "EtaW1w");
+                RecupEte.exchangeEfficiencyWet_supply = extract(pout, "EtaW1s");
 
-                double Vel2w = extract(pout, "Vel2w");
-                double Vel2s = extract(pout, "Vel2s");
-                r.faceAirVelocity_supplyIn = Vel2w;
-                RecupEte.faceAirVelocity_supplyIn = Vel2s;
+                r.faceAirVelocity_supplyIn = extract(pout, "Vel2w");
+                RecupEte.faceAirVelocity_supplyIn = extract(pout, "Vel2s");
 
-                double Vel1w = extract(pout, "Vel1w");
-                double Vel1s = extract(pout, "Vel1s");
-                r.faceAirVelocity_exhaustIn = Vel1w;
-                RecupEte.faceAirVelocity_exhaustIn = Vel1s;
+                r.faceAirVelocity_exhaustIn = extract(pout, "Vel1w");
+                RecupEte.faceAirVelocity_exhaustIn = extract(pout, "Vel1s");
 
                 r.status = 1;
                 RecupEte.status = 1;
