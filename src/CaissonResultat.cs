@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 namespace Caissons
 {
-    //Classe contenant les r鳩ltats d'un calcul CCTP de caissons de ventilation
+    //Classe contenant les résultats d'un calcul CCTP de caissons de ventilation
     public class CaissonResultat
     {
         public CaissonResultat()
@@ -9,7 +9,7 @@ namespace Caissons
         }
 
         /// <summary>
-        /// Sets flows, pressures and powers only; doDouble-flux stays false, lists stay empty.
+        /// Sets flows, pressures and powers only; isDoubleFlux stays false, lists stay empty.
         /// </summary>
         public CaissonResultat(string cctp, double debitBaseExtraction, double pressionBaseExtraction, double debitPointeExtraction, double pressionPointeExtraction, double debitBaseSoufflage, double pressionBaseSoufflage, double debitPointeSoufflage, double pressionPointeSoufflage, double puissanceBase, double puissancePointe, double puissanceMoy)
         {

@@ -166,16 +166,16 @@ namespace Caissons
             int p3 = s.IndexOf(",", p2 + 1);
             if (p3 < 0) return 0;
 
-            string sss = s.Substring(p2 + 1, p3 - p2 - 1).Replace("\"", "");
+            string valeur = s.Substring(p2 + 1, p3 - p2 - 1).Replace("\"", "");
             try
             {
-                return sss.ToInvariantDouble();
+                return valeur.ToInvariantDouble();
             }
             catch (Exception)
             {
                 // Retried with a decimal comma in the current culture. A second failure throws to
                 // the caller.
-                return Convert.ToDouble(sss.Replace(".", ","));
+                return Convert.ToDouble(valeur.Replace(".", ","));
             }
 
         }
