@@ -6,11 +6,14 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Text;
 using System.Text.RegularExpressions;
+using Stubs;
 
 namespace isc.Eng35.Hov
 {
     public class HovEngine
     {
+        const double p = 101325.0;      // Pa
+
         /// <summary>
         /// Answers the command as flat text, each value followed by a comma.
         /// </summary>
@@ -59,18 +62,18 @@ namespace isc.Eng35.Hov
             // h.A d'un côté : Nu = 3.66, air k = 0.026, porosité 0.9, profondeur 0.2 m.
             double hA = 3.66 * 0.026 / dh * (4 / dh) * 0.9 * 0.2 * face;
             // Débits massiques à la masse volumique de l'air entrant de chaque côté.
-            double c1 = masseVolumique(t11) * v1 / 3600 * 1006, c2 = masseVolumique(t21) * v2 / 3600 * 1006;
+            double c1 = AirHumide.masseVolumique(t11, p) * v1 / 3600 * 1006, c2 = AirHumide.masseVolumique(t21, p) * v2 / 3600 * 1006;
             double eps = efficacite(hA, c1, c2);
             double q = eps * Math.Min(c1, c2) * (t11 - t21);
             double t12 = t11 - q / c1;
-            double x11 = humiditeAbsolue(t11, f11), x21 = humiditeAbsolue(t21, f21);
-            double x12Sat = humiditeAbsolue(t12, 100);
+            double x11 = AirHumide.humiditeAbsolue(t11, f11, p), x21 = AirHumide.humiditeAbsolue(t21, f21, p);
+            double x12Sat = AirHumide.humiditeAbsolue(t12, 100, p);
             double c1Humide = c1, qHumide = q;
             if (q > 0 && x12Sat < x11)
             {
                 // L'air extrait condense : sa chaleur latente (2501 kJ/kg) le fait agir comme un débit
                 // plus grand.
-                c1Humide = c1 * (1 + c1 / 1006 * (x11 - x12Sat) / 1000 * 2501000 / q);
+                c1Humide = c1 * (1 + c1 / 1006 * (x11 - x12Sat) * 2501000 / q);
                 qHumide = efficacite(hA, c1Humide, c2) * Math.Min(c1Humide, c2) * (t11 - t21);
                 t12 = t11 - qHumide / c1Humide;
             }
@@ -80,10 +83,10 @@ namespace isc.Eng35.Hov
             ajoute(sb, "T12" + saison, t12);
             ajoute(sb, "PTot2" + saison, qHumide / 1000);
             ajoute(sb, "PTot1" + saison, qHumide / 1000);
-            ajoute(sb, "X21" + saison, x21);
-            ajoute(sb, "X11" + saison, x11);
-            ajoute(sb, "F22" + saison, humiditeRelative(t22, x21));
-            ajoute(sb, "F12" + saison, humiditeRelative(t12, x11));
+            ajoute(sb, "X21" + saison, x21 * 1000);
+            ajoute(sb, "X11" + saison, x11 * 1000);
+            ajoute(sb, "F22" + saison, AirHumide.humiditeRelative(t22, x21, p));
+            ajoute(sb, "F12" + saison, AirHumide.humiditeRelative(t12, x11, p));
             ajoute(sb, "DP1" + saison, (60 * vel2 + 5 * vel2 * vel2) * 0.2 / pas * 1.6);
             ajoute(sb, "DP2" + saison, (60 * vel1 + 5 * vel1 * vel1) * 0.2 / pas * 1.6);
             double etaD1 = 100 * eps * Math.Min(c1, c2) / c2, etaD2 = 100 * eps * Math.Min(c1, c2) / c1;
@@ -104,32 +107,9 @@ namespace isc.Eng35.Hov
             return ntu / (1 + ntu);
         }
 
-        static double masseVolumique(double t)
-        {
-            return 101325 / (287.05 * (t + 273.15));
-        }
-
         static void ajoute(StringBuilder sb, string cle, double valeur)
         {
             sb.Append(" \"" + cle + "\": " + Math.Round(valeur, 3).ToString(CultureInfo.InvariantCulture) + ",");
-        }
-
-        static double pressionSaturante(double t)
-        {
-            return 610.94 * Math.Exp(17.625 * t / (t + 243.04));
-        }
-
-        // Humidité absolue en g/kg.
-        static double humiditeAbsolue(double t, double hr)
-        {
-            double pv = hr / 100 * pressionSaturante(t);
-            return 622 * pv / (101325 - pv);
-        }
-
-        static double humiditeRelative(double t, double x)
-        {
-            double pv = x * 101325 / (622 + x);
-            return Math.Min(100, 100 * pv / pressionSaturante(t));
         }
     }
 }

@@ -1,6 +1,7 @@
 // Stand-in for the REK plate heat-exchanger library (RekPlus), which can't be had here: only the
 // members that the Caissons library uses, with a plain counter-flow plate calculation (NTU model).
 using System;
+using Stubs;
 
 namespace RekPlus
 {
@@ -45,17 +46,17 @@ namespace RekPlus
                 return;
             double largeur = r.packageWidth / 1000.0;
             double p = 101325.0 * Math.Pow(1 - 2.25577e-5 * r.altitude, 5.25588);
-            double mSup = p / (287.05 * (r.temperature_supplyIn + 273.15)) * r.airVolume_supplyIn / 3600.0;
-            double mExh = p / (287.05 * (r.temperature_exhaustIn + 273.15)) * r.airVolume_exhaustIn / 3600.0;
+            double mSup = AirHumide.masseVolumique(r.temperature_supplyIn, p) * r.airVolume_supplyIn / 3600.0;
+            double mExh = AirHumide.masseVolumique(r.temperature_exhaustIn, p) * r.airVolume_exhaustIn / 3600.0;
             double cSup = mSup * cp, cExh = mExh * cp;
             double ua = U * (largeur / pas) * cote * cote;
             double eps = efficacite(ua, cSup, cExh);
             double ecart = r.temperature_exhaustIn - r.temperature_supplyIn;
             double q = eps * Math.Min(cSup, cExh) * ecart;
             r.temperature_exhaustOut = r.temperature_exhaustIn - q / cExh;
-            double xSup = humiditeAbsolue(r.temperature_supplyIn, r.relHumidity_supplyIn, p);
-            double xExh = humiditeAbsolue(r.temperature_exhaustIn, r.relHumidity_exhaustIn, p);
-            double xExhSat = humiditeAbsolue(r.temperature_exhaustOut, 100, p);
+            double xSup = AirHumide.humiditeAbsolue(r.temperature_supplyIn, r.relHumidity_supplyIn, p);
+            double xExh = AirHumide.humiditeAbsolue(r.temperature_exhaustIn, r.relHumidity_exhaustIn, p);
+            double xExhSat = AirHumide.humiditeAbsolue(r.temperature_exhaustOut, 100, p);
             double cExhHumide = cExh, qHumide = q;
             r.status = 1;
             if (ecart > 0 && xExhSat < xExh)
@@ -69,8 +70,8 @@ namespace RekPlus
             r.temperature_supplyOut = r.temperature_supplyIn + qHumide / cSup;
             r.absHumidity_supplyIn = xSup * 1000;
             r.absHumidity_exhaustIn = xExh * 1000;
-            r.relHumidity_supplyOut = humiditeRelative(r.temperature_supplyOut, xSup, p);
-            r.relHumidity_exhaustOut = humiditeRelative(r.temperature_exhaustOut, Math.Min(xExh, xExhSat), p);
+            r.relHumidity_supplyOut = AirHumide.humiditeRelative(r.temperature_supplyOut, xSup, p);
+            r.relHumidity_exhaustOut = AirHumide.humiditeRelative(r.temperature_exhaustOut, Math.Min(xExh, xExhSat), p);
             r.exchangeEfficiencyDry_supply = 100 * eps * Math.Min(cSup, cExh) / cSup;
             r.exchangeEfficiencyDry_exhaust = 100 * eps * Math.Min(cSup, cExh) / cExh;
             r.exchangeEfficiencyWet_supply = q == 0 ? r.exchangeEfficiencyDry_supply : 100 * qHumide / (cSup * ecart);
@@ -110,23 +111,6 @@ namespace RekPlus
         static double perteCharge(double vitesse, double cote)
         {
             return (40 * vitesse + 4 * vitesse * vitesse) * cote;
-        }
-
-        static double pressionSaturante(double t)
-        {
-            return 610.94 * Math.Exp(17.625 * t / (t + 243.04));
-        }
-
-        static double humiditeAbsolue(double t, double hr, double p)
-        {
-            double pv = hr / 100 * pressionSaturante(t);
-            return 0.622 * pv / (p - pv);
-        }
-
-        static double humiditeRelative(double t, double x, double p)
-        {
-            double pv = x * p / (0.622 + x);
-            return Math.Min(100, 100 * pv / pressionSaturante(t));
         }
     }
 }
