@@ -37,5 +37,5 @@ function getPuissanceVentilateurParCode(codeProduit, debit, pression, bSoufflage
     if caisson == nil then
         return 0.0
     end
-    return puissanceAbsorbee(caisson, debit, pression) * 1.0
+    return puissanceAbsorbee(caisson, debit, pression)
 end
